@@ -426,7 +426,7 @@ namespace IPDiscovery
 				}
 
 				dataProperties.SetData(data);
-				m_splitContainer.Panel2.Controls.Add(dataProperties);
+				m_splitContainer.Panel2.Controls.Add((Control)dataProperties);
 			}
 
 			RefreshMenuToolBar();
@@ -450,6 +450,35 @@ namespace IPDiscovery
 			// Execute the highlighted function if it expands or brings up a dialog box
 
 			ProcessAction(e.Node);
+		}
+
+		/// <summary>
+		/// Only the refresh node acts: its adapter's device nodes are replaced with the devices
+		/// that answer on the adapter now.
+		/// </summary>
+		private void ProcessAction(TreeNode node)
+		{
+			if (node == null || GetNodeType((uint)node.ImageIndex) != NodeType.Refresh)
+			{
+				return;
+			}
+
+			this.Cursor = Cursors.WaitCursor;
+
+			TreeNode parentNode = node.Parent;
+			while (parentNode.Nodes.Count > 1)
+			{
+				parentNode.Nodes.RemoveAt(1);
+			}
+
+			Device device = new Device();
+			foreach (TreeData data in device.FindDevices(((TreeData)parentNode.Tag).NameOfNIC))
+			{
+				AddDevice(parentNode, data);
+			}
+
+			RefreshNIC();
+			this.Cursor = Cursors.Default;
 		}
 
 		private void m_toolStripButtonUpdate_Click(object sender, EventArgs e)
@@ -504,6 +533,25 @@ namespace IPDiscovery
 			}
 
 			this.Cursor = Cursors.Default;
+		}
+
+		/// <summary>
+		/// Runs the PG/PC Interface program, named by the IPDISCOVERY_PGPC environment variable
+		/// and by default PGPCInterface.exe beside this program, and reloads the tree once it
+		/// closes so that the chosen interface shows.
+		/// </summary>
+		private void m_toolStripButtonPGPC_Click(object sender, EventArgs e)
+		{
+			string strProgram = Environment.GetEnvironmentVariable("IPDISCOVERY_PGPC");
+			if (String.IsNullOrEmpty(strProgram))
+			{
+				strProgram = Path.Combine(Application.StartupPath, "PGPCInterface.exe");
+			}
+
+			System.Diagnostics.Process process = System.Diagnostics.Process.Start(strProgram);
+			process.WaitForExit();
+
+			m_toolStripButtonUpdate_Click(this, EventArgs.Empty);
 		}
 
 		private void m_toolStripButtonStartCPU_Click(object sender, EventArgs e)

@@ -45,6 +45,34 @@ namespace IPDiscovery
             m_aData = aData;
         }
 
+        /// <summary>
+        /// Lists the discovered devices, each paired by MAC with its entry in the CSV file, then
+        /// the file entries that no device matched.
+        /// </summary>
+        public void UpdateData(Boolean showErrors)
+        {
+            LoadFile(RegSettings.IPConfigFile, showErrors);
+            m_dataGridView.Rows.Clear();
+
+            // Element 0 is the adapter's own data.
+            for (Int32 i = 1; i < m_aData.Count; i++)
+            {
+                TreeData data = m_aData[i];
+                TreeData entry = null;
+                if (m_mapData.ContainsKey(data.MACAddress))
+                {
+                    entry = m_aFileData.Find(f => f.MACAddress == data.MACAddress);
+                }
+                AddRow(data, entry);
+            }
+            foreach (TreeData entry in m_aFileData)
+            {
+                if (!m_mapData.ContainsKey(entry.MACAddress))
+                {
+                    AddRow(null, entry);
+                }
+            }
+        }
         public virtual void RunMode()
         {
             ClearIcons();
@@ -210,9 +238,7 @@ namespace IPDiscovery
                 Refresh();
 
                 Device dev = new Device();
-                // This calls Download with the chosen folder, exactly as the Download command
-                // does.
-                Boolean bFailed = dev.Download(dlg.SelectedPath, data.IPAddress);
+                Boolean bFailed = dev.Upload(dlg.SelectedPath, data.IPAddress);
                 {
                     ErrorIcons eIcon;
                     if (bFailed)

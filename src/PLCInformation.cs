@@ -35,6 +35,19 @@ namespace IPDiscovery
         }
 
         /// <summary>
+        /// Starts the report with what the object at pASRoot holds: whether it is configured, its
+        /// size and its hash.
+        /// </summary>
+        private unsafe void ReportHardware(OMS.Object* pASRoot)
+        {
+            m_sb = new StringBuilder();
+            m_sb.Append("Hardware" + NewLine);
+            m_sb.Append("Configured: " + new DNNTree().GetConfigured(pASRoot) + NewLine);
+            m_sb.Append("Size: " + Module1.dom(pASRoot) + NewLine);
+            m_sb.Append("Hash: " + Module1.dpr(pASRoot).ToString("X8") + NewLine);
+        }
+
+        /// <summary>
         /// Formats bytes as hex rows of 16, each row prefixed with its starting offset in four hex
         /// digits. For example, 20 bytes give "\r\n0000: " followed by 16 values, then "\r\n0010: "
         /// followed by 4 values, then a closing "\r\n". An empty list returns only "\r\n".

@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NUnit.Framework;
+using IPDiscovery;
+
+namespace Tests
+{
+    /// <summary>
+    /// Points the registry at a temporary folder before anything reads it.
+    /// </summary>
+    [SetUpFixture]
+    public class Registry_
+    {
+        [SetUp]
+        public void SetUp()
+        {
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Harness.NewFolder());
+        }
+    }
+
+    /// <summary>
+    /// Each test gets a copy of the shipped station file, an access point on eth0 and no
+    /// settings of its own; it drives the program's classes as MainForm joins them.
+    /// </summary>
+    [RequiresSTA]
+    public class Harness
+    {
+        protected const BindingFlags c_flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        protected string m_strFolder;
+        internal MainForm m_form;
+
+        [SetUp]
+        public void SetUpHarness()
+        {
+            m_strFolder = NewFolder();
+            string strStubs = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../stubs");
+            File.Copy(Path.Combine(strStubs, "stations.txt"), Path.Combine(m_strFolder, "stations.txt"));
+            foreach (string strFile in Directory.GetFiles(Path.Combine(strStubs, "stations"), "*", SearchOption.AllDirectories))
+            {
+                string strCopy = m_strFolder + strFile.Substring(strStubs.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(strCopy));
+                File.Copy(strFile, strCopy);
+            }
+            Environment.SetEnvironmentVariable("IPDISCOVERY_STATIONS", Path.Combine(m_strFolder, "stations.txt"));
+            Environment.SetEnvironmentVariable("IPDISCOVERY_PGPC", null);
+
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\IPDiscovery", false);
+            Registry.LocalMachine.DeleteSubKeyTree(AccessPoint("S7IPTOOL").Split('\\')[0], false);
+            SetAccessPoint("eth0", "TCP/IP");
+            new Device().ClearArpCache();
+        }
+
+        [TearDown]
+        public void TearDownHarness()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast<Form>()))
+            {
+                form.Dispose();
+            }
+            Directory.Delete(m_strFolder, true);
+        }
+
+        public static string NewFolder()
+        {
+            string strFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(strFolder);
+            return strFolder;
+        }
+
+        /// <summary>
+        /// The key of an access point, beside the default one that Device reads.
+        /// </summary>
+        protected static string AccessPoint(string strName)
+        {
+            string strDefault = (string)typeof(Device).GetField("c_strAccessPoint", c_flags).GetValue(null);
+            return strDefault.Substring(0, strDefault.LastIndexOf('\\') + 1) + strName;
+        }
+
+        /// <summary>
+        /// Writes the tool's own access point, as the PG/PC Interface program does.
+        /// </summary>
+        protected static void SetAccessPoint(string strDevice, string strType)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(AccessPoint("S7IPTOOL")))
+            {
+                key.SetValue("LogDevice", strDevice);
+                key.SetValue("CP_TYPE", strType);
+            }
+            Registry.LocalMachine.CreateSubKey(AccessPoint("S7ONLINE")).Close();
+        }
+
+        protected static T Get<T>(object o, string strName)
+        {
+            for (Type type = o.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(strName, c_flags);
+                if (field != null)
+                {
+                    return (T)field.GetValue(o);
+                }
+            }
+        }
+
+        protected static object Call(object o, string strName, params object[] args)
+        {
+            return o.GetType().GetMethod(strName, c_flags).Invoke(o, args);
+        }
+
+        protected static void Pump()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Runs action, closing every modal dialog it opens with result; returns the dialogs.
+        /// </summary>
+        protected static List<Form> Answer(DialogResult result, Action action)
+        {
+            List<Form> aSeen = new List<Form>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal && !aSeen.Contains(form))
+                    {
+                        aSeen.Add(form);
+                        form.DialogResult = result;
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            return aSeen;
+        }
+
+        /// <summary>
+        /// The message of a MessageForm, MessageFormOk or PasswordCancel.
+        /// </summary>
+        protected static string Message(Form form)
+        {
+            return Get<Label>(form, "m_labelMessage").Text;
+        }
+
+        internal MainForm Start()
+        {
+            m_form = new MainForm();
+            m_form.Show();
+            Pump();
+            return m_form;
+        }
+
+        protected TreeView Tree
+        {
+            get { return Get<TreeView>(m_form, "m_treeView"); }
+        }
+
+        protected Control View
+        {
+            get { return Get<SplitContainer>(m_form, "m_splitContainer").Panel2.Controls[0]; }
+        }
+
+        protected TreeNode Node(string strText)
+        {
+            foreach (TreeNode node in Tree.Nodes[1].Nodes)
+            {
+                if (node.Text == strText)
+                {
+                    return node;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Selects the node and returns the view it brings up.
+        /// </summary>
+        protected Control Select(TreeNode node)
+        {
+            Tree.SelectedNode = node;
+            Pump();
+            return View;
+        }
+
+        internal static Stubs.Station Station(ulong mac)
+        {
+            return Stubs.StationNetwork.Load().Find(s => s.MAC == mac);
+        }
+    }
+}
