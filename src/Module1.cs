@@ -1000,6 +1000,9 @@ drz(vz* c)
                 {
                     object logDevice = reg2.GetValue("LogDevice");
                     object cp_type = reg2.GetValue("CP_TYPE");
+                    // Closed so that a later call reads the values again rather than those cached
+                    // for the open key.
+                    reg2.Close();
                     // Both values must be present, so S7ONLINE never gets one value without the
                     // other.
                     if ((logDevice != null) && (cp_type != null))

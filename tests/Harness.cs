@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -123,9 +124,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs action, closing every modal dialog it opens with result; returns the dialogs.
+        /// Runs action, closing every modal dialog it opens with result, and answering a file
+        /// dialog with strFile; returns the dialogs.
         /// </summary>
-        protected static List<Form> Answer(DialogResult result, Action action)
+        protected static List<Form> Answer(DialogResult result, Action action, string strFile = null)
         {
             List<Form> aSeen = new List<Form>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -137,7 +139,16 @@ namespace Tests
                     if (form.Modal && !aSeen.Contains(form))
                     {
                         aSeen.Add(form);
-                        form.DialogResult = result;
+                        ComboBox fileName = form.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        if (strFile != null && fileName != null)
+                        {
+                            fileName.Text = strFile;
+                            form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        }
+                        else
+                        {
+                            form.DialogResult = result;
+                        }
                         break;
                     }
                 }
@@ -180,16 +191,39 @@ namespace Tests
             get { return Get<SplitContainer>(m_form, "m_splitContainer").Panel2.Controls[0]; }
         }
 
-        protected TreeNode Node(string strText)
+        /// <summary>
+        /// The device node of the station with that MAC.
+        /// </summary>
+        protected TreeNode Node(ulong mac)
         {
-            foreach (TreeNode node in Tree.Nodes[1].Nodes)
+            return Tree.Nodes[1].Nodes.Cast<TreeNode>().Single(n => n.Tag != null && ((TreeData)n.Tag).MACAddress == mac);
+        }
+
+        /// <summary>
+        /// Gives the network view's status icons distinct colours, in the order of its
+        /// ErrorIcons: Failed, Succeeded, Warning, Clear, QuestionMark.
+        /// </summary>
+        protected static readonly Color[] s_aIcons = { Color.Red, Color.Lime, Color.Yellow, Color.Blue, Color.Magenta };
+
+        protected static void ColourIcons(Control view)
+        {
+            ImageList images = Get<ImageList>(view, "m_imageList");
+            images.Images.Clear();
+            foreach (Color colour in s_aIcons)
             {
-                if (node.Text == strText)
-                {
-                    return node;
-                }
+                Bitmap bitmap = new Bitmap(16, 16);
+                Graphics.FromImage(bitmap).Clear(colour);
+                images.Images.Add(bitmap);
             }
-            return null;
+        }
+
+        /// <summary>
+        /// The status icon of each row of the network view, as an index into s_aIcons.
+        /// </summary>
+        protected static int[] Icons(Control view)
+        {
+            return Get<DataGridView>(view, "m_dataGridView").Rows.Cast<DataGridViewRow>()
+                .Select(r => Array.FindIndex(s_aIcons, c => c.ToArgb() == ((Bitmap)r.Cells[0].Value).GetPixel(8, 8).ToArgb())).ToArray();
         }
 
         /// <summary>
