@@ -9,7 +9,7 @@ namespace IPDiscovery
     /// </summary>
     internal class MessageForm : Form
     {
-        private Label m_labelMessage;
+        protected Label m_labelMessage;
         protected Button m_buttonYes;
         protected Button m_buttonNo;
 
