@@ -56,16 +56,7 @@ namespace IPDiscovery
         public bool Check_PG_PC_Settings()
         {
             Module1.SyncS7Online();
-
-            object type = null;
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(c_strAccessPoint))
-            {
-                if (key != null)
-                {
-                    type = key.GetValue("CP_TYPE");
-                }
-            }
-            return GetPG_PC_Interface().Length > 0 && "TCP/IP".Equals(type);
+            return GetPG_PC_Interface().Length > 0 && "TCP/IP".Equals(GetAccessPointValue("CP_TYPE"));
         }
 
         /// <summary>
@@ -73,15 +64,16 @@ namespace IPDiscovery
         /// </summary>
         public string GetPG_PC_Interface()
         {
-            object name = null;
+            object name = GetAccessPointValue("LogDevice");
+            return (name == null) ? "" : name.ToString();
+        }
+
+        private static object GetAccessPointValue(string strName)
+        {
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(c_strAccessPoint))
             {
-                if (key != null)
-                {
-                    name = key.GetValue("LogDevice");
-                }
+                return (key == null) ? null : key.GetValue(strName);
             }
-            return (name == null) ? "" : name.ToString();
         }
 
         /// <summary>
