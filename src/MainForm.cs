@@ -536,9 +536,10 @@ namespace IPDiscovery
 		}
 
 		/// <summary>
-		/// Runs the PG/PC Interface program, named by the IPDISCOVERY_PGPC environment variable
-		/// and by default PGPCInterface.exe beside this program, and reloads the tree once it
-		/// closes so that the chosen interface shows.
+		/// Starts the PG/PC Interface program, named by the IPDISCOVERY_PGPC environment variable
+		/// and by default PGPCInterface.exe beside this program, without waiting for it, so that
+		/// the click returns and the program's window takes the mouse; the tree reloads on this
+		/// window's thread once the program exits, so that the chosen interface shows.
 		/// </summary>
 		private void m_toolStripButtonPGPC_Click(object sender, EventArgs e)
 		{
@@ -548,9 +549,16 @@ namespace IPDiscovery
 				strProgram = Path.Combine(Application.StartupPath, "PGPCInterface.exe");
 			}
 
-			System.Diagnostics.Process process = System.Diagnostics.Process.Start(strProgram);
-			process.WaitForExit();
+			System.Diagnostics.Process process = new System.Diagnostics.Process();
+			process.StartInfo.FileName = strProgram;
+			process.EnableRaisingEvents = true;
+			process.SynchronizingObject = this;
+			process.Exited += new EventHandler(m_processPGPC_Exited);
+			process.Start();
+		}
 
+		private void m_processPGPC_Exited(object sender, EventArgs e)
+		{
 			m_toolStripButtonUpdate_Click(this, EventArgs.Empty);
 		}
 

@@ -98,6 +98,7 @@ namespace IPDiscovery
             this.m_dataGridView.Size = new System.Drawing.Size(675, 289);
             this.m_dataGridView.TabIndex = 1;
             this.m_dataGridView.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.m_dataGridView_CellEnter);
+            this.m_dataGridView.SelectionChanged += new System.EventHandler(this.m_dataGridView_SelectionChanged);
             // 
             // m_columnStatusTest
             // 

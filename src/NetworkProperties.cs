@@ -980,6 +980,13 @@ namespace IPDiscovery
             raise_MenuChanged(this, EventArgs.Empty);
         }
 
+        private void m_dataGridView_SelectionChanged(object sender, EventArgs e)
+        {
+            // Under Mono CellEnter runs before SelectedRows follows a click, so the menu is
+            // refreshed again once the selection has changed.
+            raise_MenuChanged(this, EventArgs.Empty);
+        }
+
         #endregion
     }
 }

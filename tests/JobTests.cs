@@ -126,6 +126,24 @@ namespace Tests
         }
 
         [Test]
+        public void OneClickOnARowSetsTheCPUCommandsForThatRow()
+        {
+            Start();
+            DataGridView grid = Get<DataGridView>(Select(Tree.Nodes[1]), "m_dataGridView");
+            ToolStripMenuItem startCPU = Get<ToolStripMenuItem>(m_form, "m_toolStripMenuItemStartCPU");
+
+            foreach (int nRow in new[] { 1, 0, 1 })
+            {
+                Rectangle cell = grid.GetCellDisplayRectangle(2, nRow, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+                Call(grid, "OnMouseDown", click);
+                Call(grid, "OnMouseUp", click);
+                Pump();
+                Assert.AreEqual(nRow == 1, startCPU.Enabled);
+            }
+        }
+
+        [Test]
         public void FlashLEDs()
         {
             Start();
@@ -218,7 +236,10 @@ namespace Tests
             Start();
 
             Call(m_form, "m_toolStripButtonPGPC_Click", null, EventArgs.Empty);
-            Pump();
+            for (DateTime end = DateTime.Now.AddSeconds(5); Tree.Nodes[1].Text != "eth1" && DateTime.Now < end; )
+            {
+                Pump();
+            }
 
             Assert.AreEqual("eth1", Tree.Nodes[1].Text);
             Assert.AreEqual("10.0.0.5", Tree.Nodes[1].Nodes[1].Text);
