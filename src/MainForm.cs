@@ -371,7 +371,12 @@ namespace IPDiscovery
 		private void m_treeView_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 			// Cleared first so that Panel2.Controls[0] is always the view for the current
-			// selection, which the command handlers and RefreshMenuToolBar depend on.
+			// selection, which the command handlers and RefreshMenuToolBar depend on. The old
+			// view is disposed, so that its window handles are released.
+			if (m_splitContainer.Panel2.Controls.Count > 0)
+			{
+				m_splitContainer.Panel2.Controls[0].Dispose();
+			}
 			m_splitContainer.Panel2.Controls.Clear();
 			IDataProperties dataProperties = null;
 
@@ -486,8 +491,12 @@ namespace IPDiscovery
 			this.Cursor = Cursors.WaitCursor;
 
 			// A full rebuild: any previously listed devices and the open property view are
-			// discarded.
+			// discarded, the view disposed.
 			m_treeView.Nodes.Clear();
+			if (m_splitContainer.Panel2.Controls.Count > 0)
+			{
+				m_splitContainer.Panel2.Controls[0].Dispose();
+			}
 			m_splitContainer.Panel2.Controls.Clear();
 
 			Device device = new Device();
@@ -503,6 +512,7 @@ namespace IPDiscovery
 				{
 					m_toolStripButtonPGPC_Click(this, EventArgs.Empty);
 				}
+				messageForm.Dispose();
 			}
 			else
 			{
@@ -628,6 +638,7 @@ namespace IPDiscovery
 		{
 			AboutForm about = new AboutForm();
 			about.ShowDialog();
+			about.Dispose();
 		}
 
         private void m_toolStripMenuItemFileExport_Click(object sender, EventArgs e)

@@ -621,6 +621,10 @@ don(OMS.AttributeType* c)
         var s1 = ekp(string1, string2[0]);
         while (s1 != null)
         {
+            // The bound is checked before each candidate, so no comparison reads past string1.
+            if (s1 + string2_len > string1 + string1_len)
+                break;
+
             uint match = 0;
             for (uint i = 0; i < string2_len; ++i)
                 if (s1[i] == string2[i])
@@ -630,10 +634,6 @@ don(OMS.AttributeType* c)
                 return s1;
 
             s1 = ekp(s1 + 1, string2[0]);
-            // The bound is checked only for candidates after the first, so the first candidate is
-            // compared over string2_len bytes even when fewer remain in string1.
-            if (s1 + string2_len > string1 + string1_len)
-                break;
         }
         return null;
     }
@@ -669,11 +669,6 @@ aslog_get_codes(sbyte* str, code_list_s* list, int listcount)
         uint next_ = 0;
         while (next_ < e)
         {
-            // The check runs before a slot is written, so with retv equal to listcount one more
-            // entry is still stored; callers must give list room for listcount + 1 entries.
-            if (retv > listcount)
-                return -1;
-
             // Each code is the text between a pair of '@' marks; offset points at the opening '@'
             // and length counts from it up to, but not including, the closing one. For "a@12@b"
             // this gives offset at index 1 and length 3.
@@ -686,6 +681,10 @@ aslog_get_codes(sbyte* str, code_list_s* list, int listcount)
             // An unmatched trailing '@' ends the scan without adding an entry.
             if (second == null)
                 break;
+
+            // A code with no slot left in list makes the call fail.
+            if (retv >= listcount)
+                return -1;
 
             var length = (uint)(second - str) - start;
 
@@ -715,10 +714,10 @@ dov(CC_Timer* c, void* h_)
 
     internal static unsafe Int64 oms_set_oms_error(OMS.error_t error, int fileid, int ge, int line, sbyte* __unnamed004)
     {
-        // Packs the code into one 64-bit value: bit 63 is set when error is negative, bits 46-59
-        // hold fileid & 0x3FFF, bits 40-45... the shifts give fileid at bit 40, ge at bit 32 and
-        // line at bit 16, with the low 16 bits taken from error.
-        return ((((Int64)(fileid & 0x3FFF) << 8 | (Int64)(ge & 0x7F)) << 24) | (Int64)((UInt32)line & 0xFFFF)) << 16
+        // Packs the code into one 64-bit value: bit 63 is set when error is negative, bits 40-53
+        // hold fileid & 0x3FFF, bits 32-38 ge & 0x7F and bits 16-31 line, with the low 16 bits
+        // taken from error.
+        return ((((Int64)(fileid & 0x3FFF) << 8 | (Int64)(ge & 0x7F)) << 16) | (Int64)((UInt32)line & 0xFFFF)) << 16
             | (Int64)((UInt32)error & 0xFFFF)
             | (((Int64)error < 0) ? long.MinValue : 0);
     }
@@ -978,7 +977,9 @@ drz(vz* c)
                 if (reg5 != null)
                 {
                     reg5.SetValue(name, prev);
+                    reg5.Close();
                 }
+                regPath.Close();
 
             }
         }
@@ -1010,10 +1011,12 @@ drz(vz* c)
                         reg.SetValue("LogDevice", logDevice);
                         reg.SetValue("CP_TYPE", cp_type);
                     }
+                    reg.Close();
 
                 }
 
             }
+            regPath.Close();
         }
 
     }
@@ -1124,8 +1127,7 @@ dsw(wm* c)
 
     internal static byte oms_get_error_src(Int64 err)
     {
-        // Returns bits 32-39, the byte that oms_set_oms_error fills from ge & 0x7F together with
-        // the low bits of fileid.
+        // Returns bits 32-39, the byte that oms_set_oms_error fills from ge & 0x7F.
         return (byte)(err >> 32);
     }
 

@@ -33,12 +33,12 @@ namespace IPDiscovery
         }
         public virtual void SetData(List<TreeData> aData)
         {
-            // The map is keyed by MAC. A duplicate MAC in aData makes Add throw. The zero MAC is
-            // removed afterwards, so entries with no MAC are never matched against file rows.
+            // The map is keyed by MAC; of entries with the same MAC the last is kept. The zero MAC
+            // is removed afterwards, so entries with no MAC are never matched against file rows.
             m_mapData = new Dictionary<UInt64, TreeData>(100);
             foreach (TreeData data in aData)
             {
-                m_mapData.Add(data.MACAddress, data);
+                m_mapData[data.MACAddress] = data;
             }
             m_mapData.Remove(0);
 

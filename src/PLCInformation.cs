@@ -175,7 +175,7 @@ namespace IPDiscovery
             else if (strOrderID == "6ES7 232-4HB30-0XB0")
                 strType = "SM 1232 2xAnalog Output";
             else if (strOrderID == "6ES7 232-4HD30-0XB0")
-                strType = "SM 1232 2xAnalog Output";
+                strType = "SM 1232 4xAnalog Output";
             else if (strOrderID == "6ES7 234-4HE30-0XB0")
                 strType = "SM 1234 4xAnalog Input/2xAnalog Output";
             else if (strOrderID == "6ES7 231-5QD30-0XB0")
@@ -206,7 +206,7 @@ namespace IPDiscovery
                 strType = "GSM/GPRS Media Adapter";
             else if (strOrderID == "6ES7 972-0MM00-0XA0")
                 strType = "Analog Media Modem Adapter";
-            else if (strOrderID == "6ES7 792-0MS00-0XA0")
+            else if (strOrderID == "6ES7 972-0MS00-0XA0")
                 strType = "TSAIE Basic TS Module RS232";
             else if (strOrderID == "6ES7 241-1CH30-1XB0")
                 strType = "CB 1241 RS485";

@@ -124,8 +124,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs action, closing every modal dialog it opens with result, and answering a file
-        /// dialog with strFile; returns the dialogs.
+        /// Runs action, closing every modal dialog it opens with result, and answering a file or
+        /// folder dialog with strFile; returns the dialogs.
         /// </summary>
         protected static List<Form> Answer(DialogResult result, Action action, string strFile = null)
         {
@@ -140,10 +140,17 @@ namespace Tests
                     {
                         aSeen.Add(form);
                         ComboBox fileName = form.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        TreeView folders = form.Controls.OfType<TreeView>().FirstOrDefault();
                         if (strFile != null && fileName != null)
                         {
                             fileName.Text = strFile;
                             form.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        }
+                        else if (strFile != null && folders != null)
+                        {
+                            // Mono's folder dialog returns the path it holds when it is closed.
+                            typeof(FolderBrowserDialog).GetField("selectedPath", c_flags).SetValue(Get<object>(folders, "parentDialog"), strFile);
+                            form.DialogResult = result;
                         }
                         else
                         {

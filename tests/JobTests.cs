@@ -192,6 +192,15 @@ namespace Tests
 
             Assert.AreEqual(new[] { "DB1.awl", "OB1.awl" }, Directory.GetFiles(strFolder).Select(Path.GetFileName).OrderBy(f => f).ToArray());
             Assert.AreEqual(File.ReadAllText(Path.Combine(m_strFolder, "stations/020000000001/OB1.awl")), File.ReadAllText(Path.Combine(strFolder, "OB1.awl")));
+
+            // And through the network view's Upload, which must not download the folder instead.
+            strFolder = NewFolder();
+            Start();
+            Control view = Select(Tree.Nodes[1]);
+            Get<DataGridView>(view, "m_dataGridView").Rows[1].Selected = true;
+            Answer(DialogResult.OK, () => Call(m_form, "m_toolStripButtonUpload_Click", null, EventArgs.Empty), strFolder);
+            Assert.AreEqual(2, Directory.GetFiles(strFolder).Length);
+            Assert.AreEqual(2, Directory.GetFiles(Path.Combine(m_strFolder, "stations/020000000001")).Length);
         }
 
         [Test]
@@ -222,6 +231,18 @@ namespace Tests
             Answer(DialogResult.Yes, () => Call(view, "m_buttonProcess_Click", null, EventArgs.Empty));
             Assert.AreEqual(0xC0A8000C, Station(c_macStop).IP);
             Assert.AreEqual("192.168.0.12", Node(c_macStop).Text);
+        }
+
+        [Test]
+        public void NetworkViewListsTheDevicesWithoutAMAC()
+        {
+            File.AppendAllText(Path.Combine(m_strFolder, "stations.txt"),
+                "eth0;00:00:00:00:00:00;192.168.0.40;255.255.255.0;192.168.0.1;CPU;;6ES7 211-1BD30-0XB0;1;V1.0.0;STOP\n");
+            Start();
+
+            Control view = Select(Tree.Nodes[1]);
+
+            Assert.AreEqual(6, Get<DataGridView>(view, "m_dataGridView").Rows.Count);
         }
 
         [Test]
